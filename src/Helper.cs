@@ -64,8 +64,8 @@ public class Helper : MonoBehaviour {
 
 	void Start() {
 		
-		// Integer division: a 1280-wide camera gives 1, not 1.5.
-		pixelScaleFactor = bitmapSizeX/cam.pixelWidth;
+		// Float division: a 1280-wide camera gives 1.5.
+		pixelScaleFactor = (float)bitmapSizeX/cam.pixelWidth;
 		UnityToFullPixel = 6;
 		
 	}

@@ -39,11 +39,8 @@ public class Inputhandler : MonoBehaviour {
 	private Command command;
 	public static bool wieldingLute = false;
 	
-	/// <summary>
-	/// Throws if no command has been created yet, since command starts out null.
-	/// </summary>
 	public bool isBusy(){
-		return !command.finished;
+		return command != null && !command.finished;
 	}
 	/// <summary>
 	/// Type comes from the scene bitmaps: 0 ignores the click, 1 walks, 2 uses an object, 4 walks
@@ -106,8 +103,8 @@ public class Inputhandler : MonoBehaviour {
 				}
 				Debug.Log ("Starting a command");
 				// If the path was null, command still holds the previous, finished command, which
-				// is started again here.
-				yield return StartCoroutine (command.start ());
+				// is not started again.
+				if (command != null && !command.finished) yield return StartCoroutine (command.start ());
 			}
 		}
 	}

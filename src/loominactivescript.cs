@@ -42,14 +42,14 @@ public class loominactivescript : MonoBehaviour {
         objectScripts = objects.objectScripts;
         int iactivate = 0;
         int idisable = 0;
-        // The outer loop stops at toactivate's index and the inner one at todisable's index; both
+        // The first loop stops at toactivate's index and the second at todisable's index; both
         // must be in the array.
         while (objectScripts[iactivate] != toactivate) {
-            while (objectScripts[idisable] != todisable) {
-                Debug.Log(objectScripts[iactivate]);
-                idisable += 1;
-            }
             iactivate += 1;
+        }
+        while (objectScripts[idisable] != todisable) {
+            Debug.Log(objectScripts[iactivate]);
+            idisable += 1;
         }
         temp = objectScripts[iactivate];
         objectScripts[iactivate] = objectScripts[idisable];

@@ -21,14 +21,14 @@ public class switchObjectsAction : ObjectAction {
 			
 			int i1 = 0;
 			int i2 = 0;
-			// Both objects must be in the array; otherwise the index runs past its end. i2 is
-			// found during the first pass of the outer loop.
+			// Both objects must be in the array; otherwise the index runs past its end. i1 and
+			// i2 are searched one after the other.
 			while(objectScripts[i1] != toactivate){
-				while(objectScripts[i2] != todisable){
-					Debug.Log(objectScripts[i1]);
-					i2 = i2 + 1; 
-				}
 				i1 = i1 + 1;
+			}
+			while(objectScripts[i2] != todisable){
+				Debug.Log(objectScripts[i1]);
+				i2 = i2 + 1; 
 			}
 			
 			temp = objectScripts[i1];

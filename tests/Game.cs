@@ -1,0 +1,35 @@
+// Test helper: one level of the example, driven by typed commands, with what it prints.
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Game {
+    readonly StringWriter output = new StringWriter();
+    readonly Shell shell;
+
+    // The scripts' statics outlive a level load, as in Unity; each test starts from a new game.
+    public Game(string level) {
+        Inputhandler.activated = true;
+        Inputhandler.luteFound = false;
+        Inputhandler.wieldingLute = false;
+        Time.timeScale = 1;
+        var spells = typeof(Journal).GetField("knownSpells", BindingFlags.NonPublic | BindingFlags.Static);
+        ((System.Collections.IList)spells.GetValue(null)).Clear();
+        Host.output = output;
+        shell = new Shell(level);
+    }
+
+    // Runs the commands and returns what they printed.
+    public string Run(params string[] commands) {
+        output.GetStringBuilder().Clear();
+        foreach (string command in commands) shell.Execute(command);
+        return output.ToString();
+    }
+
+    public static T Get<T>(string name) where T : Component {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+}
