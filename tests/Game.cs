@@ -29,6 +29,23 @@ public class Game {
         return output.ToString();
     }
 
+    // The game level after its opening, and in the forest (the second room).
+    public static Game Opened() {
+        Game game = new Game("theOneScene");
+        game.Run("wait 12");
+        return game;
+    }
+
+    public static Game InForest() {
+        Game game = Opened();
+        game.Run("click 1260 180", "wait 14");
+        return game;
+    }
+
+    public static Vector3 Position(string name) { return GameObject.Find(name).transform.position; }
+
+    public static string Texture(string name) { return GameObject.Find(name).renderer.material.mainTexture.name; }
+
     public static T Get<T>(string name) where T : Component {
         return GameObject.Find(name).GetComponent<T>();
     }

@@ -21,7 +21,7 @@ namespace UnityEngine {
         }
 
         public void SetPixel(int x, int y, Color color) {
-            int index = palette.IndexOf(color);
+            int index = palette.FindIndex(c => c.r == color.r && c.g == color.g && c.b == color.b && c.a == color.a);
             if (index < 0) {
                 index = palette.Count;
                 palette.Add(color);
