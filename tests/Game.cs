@@ -20,13 +20,15 @@ public class Game {
         ((System.Collections.IList)spells.GetValue(null)).Clear();
         Host.output = output;
         shell = new Shell(level);
+        output.GetStringBuilder().Clear();
     }
 
-    // Runs the commands and returns what they printed.
+    // Runs the commands and returns what was printed since the last run.
     public string Run(params string[] commands) {
-        output.GetStringBuilder().Clear();
         foreach (string command in commands) shell.Execute(command);
-        return output.ToString();
+        string printed = output.ToString();
+        output.GetStringBuilder().Clear();
+        return printed;
     }
 
     // The game level after its opening, and in the forest (the second room).
@@ -39,6 +41,13 @@ public class Game {
     public static Game InForest() {
         Game game = Opened();
         game.Run("click 1260 180", "wait 14");
+        return game;
+    }
+
+    // In the forest with the lute picked up and the door as the spell target.
+    public static Game AtDoor() {
+        Game game = InForest();
+        game.Run("click 683 180", "wait 6", "click 1040 393", "wait 6");
         return game;
     }
 

@@ -21,11 +21,12 @@ public class MenuTests {
     [Fact]
     public void IntroPlaysItsMoviesInTurnThenLoadsTheGame() {
         Game game = new Game("cutscene");
-        game.Run("wait 9.2");
+        string printed = game.Run("wait 9.2");
+        Assert.Single(printed.Split('\n'), line => line.Trim() == "startingmovie");
         Assert.True(Game.Get<startMovie>("movie1").moviefinished);
         Assert.False(Game.Get<startMovie>("movie2").moviefinished);
         Assert.Equal("olav carries the stone 4", Game.Texture("screen"));
-        string printed = game.Run("wait 1.8");
+        printed = game.Run("wait 1.8");
         Assert.Contains("startingmovie", printed);
         Assert.StartsWith("olav falls asleep", Game.Texture("screen"));
         Assert.Contains("loaded level theOneScene", game.Run("wait 11"));
