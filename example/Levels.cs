@@ -86,7 +86,6 @@ static partial class Levels {
     static void Cutscene() {
         Renderer blackscreen = Sprite(Obj("blackscreen"), Tex("black"), black);
         GUIText loadtext = Obj("loadtext").Add<GUIText>();
-        loadtext.text = "loading";
         loadtext.color = clear;
         Renderer screen = Sprite(Obj("screen"), "screen");
         startMovie first = Obj("movie1").Add<startMovie>();

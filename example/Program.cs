@@ -102,6 +102,6 @@ public class Shell {
             + ", texture " + (texture != null ? texture.name : "none")
             + ", colour " + (r != null ? r.material.color.ToString() : label != null ? label.color.ToString() : "none")
             + (r != null && r.material.textureScale.x < 0 ? ", facing left" : "")
-            + ", text \"" + (mesh != null ? mesh.text : label != null ? label.text : "") + "\"");
+            + ", text \"" + (mesh != null ? mesh.text : "") + "\"");
     }
 }

@@ -120,7 +120,6 @@ namespace UnityEngine {
     }
 
     public class GUIText : GUIElement {
-        public string text = string.Empty;
         public Color color = Color.white;
     }
 

@@ -27,7 +27,7 @@ namespace UnityEngine {
     }
 
     public struct Quaternion {
-        public float x, y, z, w;
+        internal float x, y, z;
         // Nothing is rotated here; the angles are kept as given.
         public static Quaternion Euler(float x, float y, float z) { return new Quaternion { x = x, y = y, z = z }; }
     }
