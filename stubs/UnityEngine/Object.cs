@@ -54,7 +54,6 @@ namespace UnityEngine {
         public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
 
         internal virtual Component CloneTo(GameObject target) {
             Component clone = (Component)MemberwiseClone();
