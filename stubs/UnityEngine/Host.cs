@@ -20,7 +20,6 @@ namespace UnityEngine {
         internal static double time;
         internal static long frame;
         internal static string pendingLevel;
-        internal static string loadedLevel;
         internal static bool quit;
         internal static TextWriter output = Console.Out;
 
@@ -52,7 +51,6 @@ namespace UnityEngine {
             scene.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
-            loadedLevel = name;
             Print("loaded level " + name);
             level.Value();
         }
