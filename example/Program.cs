@@ -38,13 +38,13 @@ public class Shell {
                 Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0);
                 break;
             case "press":
-                Send(words[1], null, "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton");
+                if (InView(words[1])) Send(words[1], null, "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton");
                 break;
             case "hover":
-                Send(words[1], null, "OnMouseOver");
+                if (InView(words[1])) Send(words[1], null, "OnMouseOver");
                 break;
             case "leave":
-                Send(words[1], null, "OnMouseExit");
+                if (InView(words[1])) Send(words[1], null, "OnMouseExit");
                 break;
             case "key":
                 Input.keyDown = words[1];
@@ -75,6 +75,25 @@ public class Shell {
     static bool Found(GameObject go, string name) {
         if (go == null) Host.Print("no active object " + name);
         return go != null;
+    }
+
+    // The camera's mouse ray reaches an object in front of it along z when no nearer object that
+    // takes mouse messages stands at the same x and y. A level with no camera reaches every object.
+    static bool InView(string name) {
+        GameObject go = GameObject.Find(name);
+        Camera camera = Host.scene.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        if (go == null || camera == null) return true;
+        Vector3 at = go.transform.position;
+        float eye = camera.transform.position.z;
+        bool hidden = at.z <= eye || Host.scene.Any(other => other != go && other.activeInHierarchy && TakesMouse(other)
+            && other.transform.position.x == at.x && other.transform.position.y == at.y
+            && other.transform.position.z > eye && other.transform.position.z < at.z);
+        if (hidden) Host.Print(name + " is not in view");
+        return !hidden;
+    }
+
+    static bool TakesMouse(GameObject go) {
+        return go.components.OfType<MonoBehaviour>().Any(b => b.enabled && b.GetType().GetMethods(Host.AnyInstance).Any(m => m.Name.StartsWith("OnMouse")));
     }
 
     static void Send(string name, Collider other, params string[] messages) {

@@ -34,7 +34,7 @@ public class ActionTests {
         game.Run("click 226 366", "wait 2", "click 426 366", "wait 2", "click 626 366", "wait 2");
         Assert.Equal("eye lights 3", Game.Texture("loomeye"));
         Assert.Contains("sound: loom", game.Run("click 866 393", "wait 2"));
-        Assert.Equal("cavehall_b_loomactive", Game.Texture("awakeloom"));
+        Assert.Equal("cavehall_b_loomactive", Game.Texture("loom"));
     }
 
     [Fact]

@@ -16,16 +16,16 @@ public class PauseEndingTests {
         Assert.Contains("sound: cave music", game.Run("key escape"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(-120f, Game.Position("gamemenu").z);
-        game.Run("press menubutton", "press continue");
-        Assert.False(Game.Get<gamemenu>("gamemenu").menuactive);
-        Assert.Equal(1f, Time.timeScale);
-        game.Run("press mute");
+        game.Run("press menubutton", "press mute");
         Assert.Equal("unmute", Game.Get<TextMesh>("mute").text);
         Assert.False(Game.Get<AudioListener>("Camera").enabled);
         Assert.True(Game.Get<AudioListener>("distantlistener").enabled);
         game.Run("press mute");
         Assert.Equal("mute", Game.Get<TextMesh>("mute").text);
         Assert.True(Game.Get<AudioListener>("Camera").enabled);
+        game.Run("press continue");
+        Assert.False(Game.Get<gamemenu>("gamemenu").menuactive);
+        Assert.Equal(1f, Time.timeScale);
         game.Run("key escape", "press exit");
         Assert.Equal(-5f, GameObject.Find("yes").transform.localPosition.z);
         Assert.Contains("loaded level startmenu", game.Run("press yes"));
@@ -53,6 +53,20 @@ public class PauseEndingTests {
         Assert.Equal("cave objects", Cave.GetComponentInChildren<Objects>().interactBitmap.name);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(-5f, GameObject.Find("continue").transform.localPosition.z);
+    }
+
+    [Fact]
+    public void MouseReachesOnlyWhatTheCameraSees() {
+        Game game = Game.Opened();
+        Assert.Contains("continue is not in view", game.Run("press continue", "press lute", "press journalexit", "wait 1"));
+        Assert.Equal(-120f, Game.Position("gamemenu").z);
+        Assert.False(Inputhandler.wieldingLute);
+        Assert.True(Inputhandler.activated);
+        game.Run("click 640 200", "wait 6");
+        Assert.Equal(0f, Game.Position("Player").x, 1);
+        game.Run("key escape");
+        Assert.DoesNotContain("loaded level", game.Run("press yes"));
+        Assert.Contains("loaded level startmenu", game.Run("press exit", "press yes"));
     }
 
     [Fact]

@@ -68,7 +68,9 @@ public class SpellTests {
     [Fact]
     public void MelodyIsTaughtIntoTheJournalWhichOpensWithInputOff() {
         Game game = Game.Opened();
-        game.Run("click 686 146", "wait 6", "click 1260 180", "wait 14");
+        game.Run("click 686 146", "wait 6", "click 1260 180", "wait 14", "click 683 180", "wait 6", "move 1040 393");
+        Assert.Equal("gear cursor", Game.Get<GUITexture>("Cursor").texture.name);
+        game.Run("click 1260 180", "wait 14");
         string printed = game.Run("click 433 376", "wait 3.5");
         Assert.Contains("sound: a\nsound: d", printed.Replace("\r", ""));
         Assert.NotNull(GameObject.Find("flying a(Clone)"));
@@ -107,14 +109,14 @@ public class SpellTests {
     public void CampfireSleepAndWakeTeachTheirMelodiesAndSwapTheMaps() {
         Game game = Game.InForest();
         Game.Get<Journal>("bigJournal").guijournal.SetActive(true);
-        game.Run("click 1260 180", "wait 14", "click 300 346", "wait 6");
-        Helper river = GameObject.Find("/river/scene handler river").GetComponent<Helper>();
+        game.Run("click 1260 180", "wait 14", "click 1260 180", "wait 14", "click 300 346", "wait 6");
+        Helper hall = GameObject.Find("/hall/scene handler hall").GetComponent<Helper>();
         Assert.True(GameObject.Find("blackscreen").active);
-        Assert.Equal("asleep", river.walkable.name);
+        Assert.Equal("asleep", hall.walkable.name);
         Assert.Equal("sleep wake", Page(1));
         game.Run("wait 20");
         Assert.Null(GameObject.Find("blackscreen"));
-        Assert.Equal("river walkable", river.walkable.name);
+        Assert.Equal("hall walkable", hall.walkable.name);
         Assert.Equal("empty page", Page(2));
     }
 }
