@@ -85,9 +85,10 @@ public class Shell {
         if (go == null || camera == null) return true;
         Vector3 at = go.transform.position;
         float eye = camera.transform.position.z;
-        bool hidden = at.z <= eye || Host.scene.Any(other => other != go && other.activeInHierarchy && TakesMouse(other)
-            && other.transform.position.x == at.x && other.transform.position.y == at.y
-            && other.transform.position.z > eye && other.transform.position.z < at.z);
+        bool hidden = at.z <= eye || Host.scene.Where(other => other != go && other.activeInHierarchy).Any(other => {
+            Vector3 p = other.transform.position;
+            return p.x == at.x && p.y == at.y && p.z > eye && p.z < at.z && TakesMouse(other);
+        });
         if (hidden) Host.Print(name + " is not in view");
         return !hidden;
     }

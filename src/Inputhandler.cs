@@ -104,7 +104,7 @@ public class Inputhandler : MonoBehaviour {
 				Debug.Log ("Starting a command");
 				// If the path was null, command still holds the previous, finished command, which
 				// is not started again.
-				if (command != null && !command.finished) yield return StartCoroutine (command.start ());
+				if (isBusy ()) yield return StartCoroutine (command.start ());
 			}
 		}
 	}
