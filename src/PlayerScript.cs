@@ -49,8 +49,11 @@ public class PlayerScript : MonoBehaviour {
 					// The start-up animation is skipped if an interrupt already arrived.
 					yield return new WaitForSeconds (runTimer * runAnimFreq);
 				}
-		}
+		} else {
+			// An interrupt left from an earlier walk is cleared; one that arrives during the
+			// start-up animation stays set and stops this walk.
 			interrupted = false;
+		}
 		
 			int animationindex = 0;
 			int timingindex = 0;

@@ -11,6 +11,7 @@ public class closeDoorAction : ObjectAction {
 
 		// Only closes a door that openDoorAction has marked open with k equal to one.
 		if(gameObject.GetComponent<openDoorAction>().k == 1){ 
+				gameObject.GetComponent<openDoorAction>().k = 2;
 
 				if(fx != null){
 					fx.shakeFreq = 0.1f;
@@ -25,8 +26,8 @@ public class closeDoorAction : ObjectAction {
 	
 				}
 
-			// Marked closed only after the motion finishes, so a second call mid-close starts
-			// another closing run.
+			// Marked closed only after the motion finishes; until then k stays 2, so a second call
+			// mid-close does nothing.
 			gameObject.GetComponent<openDoorAction>().k = 0;	
 
 			}

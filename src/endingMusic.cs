@@ -59,13 +59,13 @@ public class endingMusic : ObjectAction {
 				k++;
 				
 			}
+			Source1.clip = null;
 			int l = 0;
 			while(l<300){
 				Source2.volume+=0.003f;
 				yield return new WaitForSeconds(0.2f);
 				l++;
 			}
-			Source1.clip = null;
 		}
 
 	}

@@ -25,8 +25,8 @@ public class newSoundAction : ObjectAction {
 		yield return new WaitForSeconds(0);
 		
 		} else {
-			// With a missing clip the source's clip is cleared; this still dereferences Source.
-			if(newSound == null){
+			// With a missing clip the source's clip is cleared, where there is a source.
+			if(newSound == null && !(Source == null)){
 				Source.audio.clip = null;
 			}
 		}

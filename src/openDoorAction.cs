@@ -15,8 +15,9 @@ public float openingHeight;
 public int k = 0;
 
 	public override IEnumerator doit (){
-		// k works as a done flag, so the door only opens once.
+		// k is 2 while the door moves and 1 once it is open, so the door only opens once.
 		if (k == 0){
+			k = 2;
 			if(fx != null){
 				fx.shakeFreq = .1f;
 				StartCoroutine(fx.shake(5));

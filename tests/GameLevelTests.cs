@@ -52,6 +52,12 @@ public class GameLevelTests {
         game.Run("click 640 200", "wait 1", "click 640 300", "wait 8");
         Assert.Equal(0f, Game.Position("Player").x, 1);
         Assert.Equal(-1.67f, Game.Position("Player").y, 1);
+        // An interrupt during the start-up animation stops the walk it cuts.
+        PlayerScript player = Game.Get<PlayerScript>("Player");
+        player.StartCoroutine(player.followPath(new List<Vector2> { new Vector2(1200, 400) }));
+        player.interrupt();
+        game.Run("wait 1");
+        Assert.Equal(0f, Game.Position("Player").x, 1);
     }
 
     [Fact]

@@ -71,7 +71,14 @@ public class PauseEndingTests {
 
     [Fact]
     public void PortalEndsTheGameAndLoadsTheCredits() {
-        Game game = Game.InForest();
+        // The ending music takes the free source, here the second, and clears the other's clip.
+        Game game = Game.Opened();
+        endingMusic music = Game.Get<endingMusic>("portal");
+        music.StartCoroutine(music.playmusic());
+        game.Run("wait 2.5");
+        Assert.Equal("ending music", music.Source2.clip.name);
+        Assert.Null(music.Source1.clip);
+        game = Game.InForest();
         game.Run("click 1260 180", "wait 14", "click 1260 180", "wait 14", "click 1100 393", "wait 7");
         Assert.Equal("no objects", GameObject.Find("/hall/Layers/Objects hall").GetComponent<Objects>().interactBitmap.name);
         Assert.Equal("hall destroyed", GameObject.Find("/hall/Layers/Background").renderer.material.mainTexture.name);
