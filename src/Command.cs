@@ -12,8 +12,6 @@ public abstract class Command : MonoBehaviour {
     public bool finished;
     public bool interrupted;
     public abstract IEnumerator start();
-    protected Command() {
-    }
     /// <summary>
     /// Once a subclass clears interruptable, interrupt() does nothing and the action runs to
     /// completion.

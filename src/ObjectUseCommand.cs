@@ -5,8 +5,6 @@ public class ObjectUseCommand : Command {
     private Objects objects;
     private int objectIndex;
     private interactable currentobject;
-    public ObjectUseCommand() {
-    }
 
     public void init(PlayerScript playerScript, Objects objects, int objectIndex) {
         this.playerScript = playerScript;

@@ -6,8 +6,6 @@ public class SceneChangeCommand : Command {
     private GameObject nextScene;
     private Transform startpos;
     private Inputhandler handler;
-    public SceneChangeCommand() {
-    }
 
     public void init(PlayerScript playerScript, List<Vector2> Path, GameObject nextScene, Transform startpos, Inputhandler handler) {
         this.playerScript = playerScript;

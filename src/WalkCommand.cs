@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class WalkCommand : Command {
-    public WalkCommand() {
-    }
     public void init(PlayerScript playerScript, List<Vector2> Path) {
         this.playerScript = playerScript;
         this.Path = Path;

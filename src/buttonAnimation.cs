@@ -7,9 +7,6 @@ using UnityEngine;
 /// </summary>
 public class buttonAnimation : MonoBehaviour {
     public Vector3 startPos;
-    public buttonAnimation() {
-
-    }
     void Start() {
         startPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
     }

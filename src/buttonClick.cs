@@ -3,9 +3,6 @@ using UnityEngine;
 public class buttonClick : MonoBehaviour {
     public AudioClip ton;
     public spellHandler spells;
-    public buttonClick() {
-
-    }
     /// <summary>
     /// Notes are only taken while spellHandler accepts sounds, which it blocks during a cast or
     /// reset.

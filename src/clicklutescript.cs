@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class clicklutescript : MonoBehaviour {
     public luteScript LS;
-    public clicklutescript() {
-
-    }
     /// <summary>
     /// A mouse press on the lute starts wielding it.
     /// </summary>

@@ -12,9 +12,6 @@ public class effects : MonoBehaviour {
     public float flashFreq;
     public AudioClip shakeclip;
     public AudioSource source;
-    public effects() {
-
-    }
     void Start() {
     }
     /// <summary>

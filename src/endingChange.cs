@@ -17,8 +17,6 @@ public class endingChange : ObjectAction {
     public Texture2D OlavEndTex;
     public Transform EndPos;
     public GameObject camera;
-    public endingChange() {
-    }
 
     /// <summary>
     /// The maps change at once; the visual changes run together after Wait seconds.

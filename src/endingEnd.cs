@@ -9,8 +9,6 @@ public class endingEnd : ObjectAction {
     public GameObject artefact1;
     public GameObject artefact2;
     public GameObject artefact3;
-    public endingEnd() {
-    }
 
     /// <summary>
     /// All four fades start together and doit returns at once without waiting for them.

@@ -5,8 +5,6 @@ public class getJournal : ObjectAction {
     public Objects objects;
     public GameObject Journal;
     public Color invis = new Color(1.0f, 1.0f, 1.0f, 0.0f);
-    public getJournal() {
-    }
 
     /// <summary>
     /// Hides this object, sets maxGreyScale to zero and activates the journal.

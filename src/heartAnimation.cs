@@ -7,8 +7,6 @@ public class heartAnimation : MonoBehaviour {
     public float FPS = 6;
     public bool loop;
     public bool heartActive;
-    public heartAnimation() {
-    }
 
     public void Start() {
         StartCoroutine(animate());

@@ -9,8 +9,6 @@ public class interactable : MonoBehaviour {
     public bool nameToTarget = true;
     public Transform OptionalNamePos;
     bool firstEntryForThisScene = true;
-    public interactable() {
-    }
 
     /// <summary>
     /// A GameObject named "invis static" carrying a spellHandler must exist in the scene.

@@ -4,8 +4,6 @@ using UnityEngine;
 public class journalCloser : MonoBehaviour {
     public JournalOpener journalhandler;
     int i;
-    public journalCloser() {
-    }
 
     IEnumerator OnMouseDown() {
         // i guards against a second click while the book is closing.

@@ -20,8 +20,6 @@ public class loominactivescript : MonoBehaviour {
     public float shakeFreq;
     public AudioClip shakeclip;
     public AudioSource source;
-    public loominactivescript() {
-    }
     /// <summary>
     /// This fires once, when three or more artefacts are active; loomactive blocks any repeat.
     /// </summary>

@@ -8,8 +8,6 @@ public class luteScript : MonoBehaviour {
     public PlayerScript PS;
 
     public Inputhandler handler;
-    public luteScript() {
-    }
     /// <summary>
     /// Fades the buttons and then pushes them 60 units in z.
     /// </summary>

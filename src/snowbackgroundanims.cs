@@ -7,8 +7,6 @@ public class snowbackgroundanims : MonoBehaviour {
     public Texture[] frames;
     public bool loop;
     int currentFrame;
-    public snowbackgroundanims() {
-    }
 
     void Start() {
         currentFrame = 0;

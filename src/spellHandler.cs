@@ -42,9 +42,6 @@ public class spellHandler : MonoBehaviour {
     public Color invis = new Color(1.0f, 1.0f, 1.0f, 0.0f);
     public GameObject[] aboveTargetFeedback;
     public Transform Player;
-    public spellHandler() {
-
-    }
     /// <summary>
     /// Duplicate pairs are allowed; castSpell uses the last one registered.
     /// </summary>
