@@ -73,8 +73,8 @@ public class Inputhandler : MonoBehaviour {
 				}
 
 				if (type == 4) {
-					int currentx = (int)helper.UnityToFullSizePixelX (playerpos.position.x);
-					int currenty = (int)helper.UnityToFullSizePixelY (playerpos.position.y);
+					int currentx = helper.UnityToFullSizePixelX (playerpos.position.x);
+					int currenty = helper.UnityToFullSizePixelY (playerpos.position.y);
 					int sceneindex = helper.getNextSceneIndex (selectedx, selectedy);
 					GameObject nextScene = neighbors.neigborScenes [sceneindex];
 					Transform startPos = neighbors.neighborScenesStartPositions [sceneindex];
@@ -87,8 +87,8 @@ public class Inputhandler : MonoBehaviour {
 						command = c1;
 					}
 				} else if (type == 1) {
-					int currentx = (int)helper.UnityToFullSizePixelX (playerpos.position.x);
-					int currenty = (int)helper.UnityToFullSizePixelY (playerpos.position.y);
+					int currentx = helper.UnityToFullSizePixelX (playerpos.position.x);
+					int currenty = helper.UnityToFullSizePixelY (playerpos.position.y);
 					List<Vector2> Path = pathing.pathing (selectedx, selectedy, currentx, currenty);
 					if (Path != null) {
 						WalkCommand c1 = CommandHolder.AddComponent ("WalkCommand") as WalkCommand;

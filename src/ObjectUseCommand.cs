@@ -12,8 +12,7 @@ public class ObjectUseCommand : Command {
         this.objectIndex = objectIndex;
         walkToAction walkto = objects.objectScripts[objectIndex].GetComponent<walkToAction>();
         // The clicked object is stored on the player before any walking starts.
-        PlayerScript currentObj = GameObject.Find("Player").GetComponent<PlayerScript>();
-        currentObj.currentObj = objects.objectScripts[objectIndex].gameObject;
+        GameObject.Find("Player").GetComponent<PlayerScript>().currentObj = objects.objectScripts[objectIndex].gameObject;
         if (walkto != null) {
             // Objects without a walkToAction are used where the player already stands.
             Path = walkto.generatePath();
@@ -27,7 +26,7 @@ public class ObjectUseCommand : Command {
         // After arrival the action cannot be interrupted, so the object use is not cut off
         // halfway.
         interruptable = false;
-        if (!(interrupted)) {
+        if (!interrupted) {
             // The use runs only if no interrupt arrived during the walk.
             yield return StartCoroutine(objects.objectClicked(objectIndex));
         }

@@ -34,13 +34,10 @@ public class PlayerScript : MonoBehaviour {
 	public IEnumerator followPath(List<Vector2> Path){
 	 if (Path != null) {
 			float lastx = helper.FullSizePixelToUnityX (Path [Path.Count - 1].x);
-			bool goingLeft = false;
 		// Flips the sprite horizontally when the last waypoint lies left.
 		if (lastx < transform.position.x) {
-				goingLeft = true;
 				renderer.material.SetTextureScale ("_MainTex", new Vector2 (-1, 1));
 		} else {
-				goingLeft = false;
 				renderer.material.SetTextureScale ("_MainTex", new Vector2 (1, 1));
 		}
 		if (!interrupted) {

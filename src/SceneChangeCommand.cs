@@ -23,7 +23,7 @@ public class SceneChangeCommand : Command {
         }
         // From here the command cannot be interrupted, so the scene change is not abandoned.
         interruptable = false;
-        if (!(interrupted)) {
+        if (!interrupted) {
             // The scene change is started without waiting, so finished is set while it still runs.
             StartCoroutine(handler.sceneChange(nextScene, startpos));
         }

@@ -14,7 +14,6 @@ public class buttonClick : MonoBehaviour {
             // with c, d, f, g or a.
             spells.addSound(ton.name[0], buttonTexure);
             audio.PlayOneShot(ton);
-            Vector3 newpos = new Vector3(transform.position.x, transform.position.y, transform.position.z - 1);
         }
     }
 }

@@ -32,7 +32,7 @@ public class forestWakeAction : ObjectAction {
 		for (int i = 100; i > 0 ; i--)
 		{
 			Debug.Log(i);
-			float alpha = ((float)i)*0.01f; 
+			float alpha = i*0.01f; 
 			Color turninvis = new Color(0,0,0, alpha );
 			blackscreen.renderer.material.color = turninvis;
 			// i starts at 100, so this fires on the second step of the fade.

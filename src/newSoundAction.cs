@@ -13,7 +13,7 @@ public class newSoundAction : ObjectAction {
 	public override IEnumerator doit (){      
 
 		// Plays newSound on Source, looping only if enableLoop is set.
-		if(!(Source == null) && !(newSound == null)){
+		if(Source != null && newSound != null){
 			Source.audio.clip = newSound;
 			if(enableLoop){
 			Source.audio.loop = true;
@@ -26,7 +26,7 @@ public class newSoundAction : ObjectAction {
 		
 		} else {
 			// With a missing clip the source's clip is cleared, where there is a source.
-			if(newSound == null && !(Source == null)){
+			if(newSound == null && Source != null){
 				Source.audio.clip = null;
 			}
 		}

@@ -44,7 +44,7 @@ public class startMovie : MonoBehaviour {
          int i = 100;
          while (i > 0)
          {
-             Color turninvis = new Color(0f, 0f, 0f, (float)i / 95f);
+             Color turninvis = new Color(0f, 0f, 0f, i / 95f);
              blackscreen.renderer.material.color = turninvis;
              yield return new WaitForSeconds(0.005f);
              i = i - 1;
@@ -55,7 +55,7 @@ public class startMovie : MonoBehaviour {
          int k = 0;
          while (k < 100)
          {
-             Color turntoblack = new Color(0f, 0f, 0f, (float)k / 95f);
+             Color turntoblack = new Color(0f, 0f, 0f, k / 95f);
              blackscreen.renderer.material.color = turntoblack;
              yield return new WaitForSeconds(0.005f);
              k = k + 1;

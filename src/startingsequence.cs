@@ -52,7 +52,7 @@ public class startingsequence : MonoBehaviour {
 		for (int i = 100; i > 0 ; i--)
 		{
 			Debug.Log(i);
-			float alpha = ((float)i)*0.01f; 
+			float alpha = i*0.01f; 
 			Color turninvis = new Color(0,0,0, alpha );
 			blackscreen.renderer.material.color = turninvis;
 			yield return new WaitForSeconds(.1f);

@@ -23,7 +23,6 @@ public Transform savePosition;
 	public List <Vector2> generatePath(){
 		Debug.Log ("Starting to move with walktoaction");
 		Transform playerpos = GameObject.Find ("Player").GetComponent<Transform>();
-		PlayerScript PS = GameObject.Find ("Player").GetComponent<PlayerScript> ();
 		
 		if(Vector3.Distance(playerpos.position, transform.position) > range){
 			
