@@ -73,11 +73,11 @@ public class Helper : MonoBehaviour {
 	public float FullSizePixelToUnityX(float x){
 		// Inverse of the X conversion below only if a unity offset of 160 equals 960 pixels, which
 		// holds at 6 pixels per unit.
-		return (x - 960)/6f;
+		return (x - 960)/UnityToFullPixel;
 	}
 
 	public float FullSizePixelToUnityY(float y){
-		return (y - 540+80)/6f;
+		return (y - 540+80)/UnityToFullPixel;
 	}
 
 	public int FullSizePixelToCurrentPixel(int x){
