@@ -16,7 +16,7 @@ public class Helper : MonoBehaviour {
 	private static float UnityToFullPixel = 6;
 
 	/// <summary>
-	/// Returns 2 for an object, 0 for a black walkable pixel (not walkable), 1 for a white one
+	/// Returns 2 for an object, 0 for a white pixel (not walkable), 1 for a black one
 	/// (walkable), and 4 for grey levels, which mark exits.
 	/// </summary>
 	public int checkbitmaps(int x, int y){
