@@ -68,7 +68,7 @@ public class Pathing : MonoBehaviour {
 		Debug.Log ("finished evaluation loop");
 		currentx = roughlytargetx;
 		currenty = roughlytargety;
-		char nextNote;
+		char nextDirection;
 		int lowest = 100000001;
 		List<Vector2> Path = new List<Vector2> ();
 		int nextx = currentx;
@@ -77,24 +77,24 @@ public class Pathing : MonoBehaviour {
 		// Back-trace steps to the lowest-cost neighbour each time; unvisited cells hold 10,000,000
 		// or more so they are never chosen over visited ones.
 		while (currentx != playerposx / mini_bitmap_ratio || currenty != playerposy / mini_bitmap_ratio) {
-			nextNote = '7';
+			nextDirection = '7';
 			// Starts with the up-left neighbour '7'; the digits follow a numeric keypad layout.
 			if(xyok (currentx - 1, currenty + 1)){ lowest = w[currentx-1,currenty+1];} else {lowest =100000001;}
-			if(xyok (currentx + 1, currenty + 1) &&  w[currentx+1,currenty+1]<lowest){ nextNote = '9'; lowest =w[currentx+1,currenty+1];}
-			if(xyok (currentx + 1, currenty -1) &&  w[currentx+1,currenty-1]<lowest){ nextNote = '3'; lowest =w[currentx+1,currenty-1];}
-			if(xyok (currentx - 1, currenty - 1) && w[currentx-1,currenty-1]<lowest){ nextNote = '1'; lowest =w[currentx-1,currenty-1];}
-			if(xyok (currentx, currenty - 1) && w[currentx,currenty-1]<lowest){ nextNote = '2'; lowest =w[currentx,currenty-1];}
-			if(xyok (currentx - 1, currenty) &&  w[currentx-1,currenty]<lowest){ nextNote = '4'; lowest =w[currentx-1,currenty];}
-			if(xyok (currentx + 1, currenty) &&  w[currentx+1,currenty]<lowest){ nextNote = '6'; lowest =w[currentx+1,currenty];}
-			if(xyok (currentx, currenty+1) &&  w[currentx,currenty+1]<lowest){ nextNote = '8'; lowest =w[currentx,currenty+1];}
-			if(nextNote == '7'){nextx = currentx-1; nexty = currenty+1;}
-			if(nextNote == '8'){nextx = currentx; nexty = currenty+1;}
-			if(nextNote == '9'){nextx = currentx+1; nexty = currenty+1;}
-			if(nextNote == '4'){nextx = currentx-1; nexty = currenty;}
-			if(nextNote == '6'){nextx = currentx+1; nexty = currenty;}
-			if(nextNote == '1'){nextx = currentx-1; nexty = currenty-1;}
-			if(nextNote == '2'){nextx = currentx; nexty = currenty-1;}
-			if(nextNote == '3'){nextx = currentx+1; nexty = currenty-1;}
+			if(xyok (currentx + 1, currenty + 1) &&  w[currentx+1,currenty+1]<lowest){ nextDirection = '9'; lowest =w[currentx+1,currenty+1];}
+			if(xyok (currentx + 1, currenty -1) &&  w[currentx+1,currenty-1]<lowest){ nextDirection = '3'; lowest =w[currentx+1,currenty-1];}
+			if(xyok (currentx - 1, currenty - 1) && w[currentx-1,currenty-1]<lowest){ nextDirection = '1'; lowest =w[currentx-1,currenty-1];}
+			if(xyok (currentx, currenty - 1) && w[currentx,currenty-1]<lowest){ nextDirection = '2'; lowest =w[currentx,currenty-1];}
+			if(xyok (currentx - 1, currenty) &&  w[currentx-1,currenty]<lowest){ nextDirection = '4'; lowest =w[currentx-1,currenty];}
+			if(xyok (currentx + 1, currenty) &&  w[currentx+1,currenty]<lowest){ nextDirection = '6'; lowest =w[currentx+1,currenty];}
+			if(xyok (currentx, currenty+1) &&  w[currentx,currenty+1]<lowest){ nextDirection = '8'; lowest =w[currentx,currenty+1];}
+			if(nextDirection == '7'){nextx = currentx-1; nexty = currenty+1;}
+			if(nextDirection == '8'){nextx = currentx; nexty = currenty+1;}
+			if(nextDirection == '9'){nextx = currentx+1; nexty = currenty+1;}
+			if(nextDirection == '4'){nextx = currentx-1; nexty = currenty;}
+			if(nextDirection == '6'){nextx = currentx+1; nexty = currenty;}
+			if(nextDirection == '1'){nextx = currentx-1; nexty = currenty-1;}
+			if(nextDirection == '2'){nextx = currentx; nexty = currenty-1;}
+			if(nextDirection == '3'){nextx = currentx+1; nexty = currenty-1;}
 			Path.Add(new Vector2(nextx * mini_bitmap_ratio,nexty * mini_bitmap_ratio));
 			currentx = nextx;
 			currenty = nexty;

@@ -9,10 +9,10 @@ public class buttonClick : MonoBehaviour {
     /// </summary>
     public void OnMouseUpAsButton() {
         if (spells.allowAddSound) {
-            Texture2D buttonTexure = gameObject.renderer.material.mainTexture as Texture2D;
+            Texture2D buttonTexture = gameObject.renderer.material.mainTexture as Texture2D;
             // The note letter is the first character of the clip name, so clip names must start
             // with c, d, f, g or a.
-            spells.addSound(ton.name[0], buttonTexure);
+            spells.addSound(ton.name[0], buttonTexture);
             audio.PlayOneShot(ton);
         }
     }

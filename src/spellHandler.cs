@@ -141,10 +141,10 @@ public class spellHandler : MonoBehaviour {
     /// to white.
     /// </summary>
     public IEnumerator hideZoom(int x, int y, int type) {
-        Transform scale = GameObject.Find("stone").transform;
-        scale.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        Transform stone = GameObject.Find("stone").transform;
+        stone.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         RenderSettings.ambientLight = Color.white;
-        scale.position = new Vector3(scale.position.x, -16, 180);
+        stone.position = new Vector3(stone.position.x, -16, 180);
         GameObject.Find("stone").renderer.material.color = new Color(.5f, .5f, .5f, 1.0f);
         yield return new WaitForSeconds(0);
     }
