@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: the object actions in the rooms, and the rules they rest on.
+// The object actions in the rooms, and the rules they rest on.
 public class ActionTests {
     static Objects RoomObjects(string room) { return GameObject.Find("/" + room + "/Layers/Objects " + room).GetComponent<Objects>(); }
 

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 to 7: the opening, walking, hover, using objects and changing rooms, and the rules they
+// The opening, walking, hover, using objects and changing rooms, and the rules they
 // rest on.
 public class GameLevelTests {
     static Helper CaveHelper { get { return GameObject.Find("/cave/scene handler cave").GetComponent<Helper>(); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 2 and 14: the start menu, the intro and the end credits.
+// The start menu, the intro and the end credits.
 public class MenuTests {
     [Fact]
     public void StartMenuHoversOncePlaysLinksAndQuits() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 and 13: the pause menu and the ending, and the rules they rest on.
+// The pause menu and the ending, and the rules they rest on.
 public class PauseEndingTests {
     static GameObject Cave { get { return GameObject.Find("cave"); } }
 

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8 to 10: the lute, spells, melodies and the journal, and the rules they rest on.
+// The lute, spells, melodies and the journal, and the rules they rest on.
 public class SpellTests {
     static string Page(int i) { return Game.Texture("page" + i); }
 
