@@ -3,7 +3,6 @@ using Xunit;
 
 // The object actions in the rooms, and the rules they rest on.
 public class ActionTests {
-    static Objects RoomObjects(string room) { return GameObject.Find("/" + room + "/Layers/Objects " + room).GetComponent<Objects>(); }
 
     static void Start(Game game, ObjectAction action, float seconds) {
         action.StartCoroutine(action.doit());
@@ -20,10 +19,10 @@ public class ActionTests {
         Assert.Null(GameObject.Find("fish"));
         Assert.Equal("Fisher", Game.Get<TextMesh>("TargetText").text);
         game.Run("click 1086 346", "wait 6");
-        Assert.Same(Game.Get<interactable>("litlantern"), RoomObjects("river").objectScripts[3]);
+        Assert.Same(Game.Get<interactable>("litlantern"), Game.RoomObjects("river").objectScripts[3]);
         Assert.Equal(1f, Game.Get<Renderer>("litlantern").material.color.a);
         game.Run("touch ford Player", "wait 0.1");
-        Assert.Equal("river crossed walkable", GameObject.Find("/river/scene handler river").GetComponent<Helper>().walkable.name);
+        Assert.Equal("river crossed walkable", Game.Get<Helper>("/river/scene handler river").walkable.name);
         printed = game.Run("click 1260 180", "wait 14");
         Assert.Contains("hallentrypath", printed);
         Assert.Contains("sound: voice", printed);
@@ -41,13 +40,13 @@ public class ActionTests {
     public void SwitchingFindsBothSlotsWhenTheObjectToActivateStandsFirst() {
         Game game = new Game("theOneScene");
         switchObjectsAction light = Game.Get<switchObjectsAction>("lantern");
-        Objects river = RoomObjects("river");
+        Objects river = Game.RoomObjects("river");
         river.objectScripts = new[] { light.toactivate, Game.Get<interactable>("boat"), light.todisable };
         Start(game, light, 0.1f);
         Assert.Same(light.todisable, river.objectScripts[0]);
         Assert.Same(light.toactivate, river.objectScripts[2]);
         loominactivescript loom = Game.Get<loominactivescript>("loomcore");
-        Objects hall = RoomObjects("hall");
+        Objects hall = Game.RoomObjects("hall");
         hall.objectScripts = new[] { loom.toactivate, loom.todisable };
         loom.StartCoroutine(loom.switchloom());
         Assert.Same(loom.todisable, hall.objectScripts[0]);
@@ -75,12 +74,12 @@ public class ActionTests {
     [Fact]
     public void RiverTriggerChangesTheMapsOnceAndForThePlayerOnly() {
         Game game = new Game("theOneScene");
-        Helper river = GameObject.Find("/river/scene handler river").GetComponent<Helper>();
+        Helper river = Game.Get<Helper>("/river/scene handler river");
         game.Run("touch ford fish", "wait 0.1");
         Assert.Equal("river walkable", river.walkable.name);
         game.Run("touch ford Player", "wait 0.1");
         Assert.Equal("river crossed walkable", river.walkable.name);
-        Assert.Equal("river crossed objects", RoomObjects("river").interactBitmap.name);
+        Assert.Equal("river crossed objects", Game.RoomObjects("river").interactBitmap.name);
         river.walkable = new Texture2D(1, 1) { name = "later" };
         game.Run("touch ford Player", "wait 0.1");
         Assert.Equal("later", river.walkable.name);
@@ -93,17 +92,17 @@ public class ActionTests {
         Start(game, Game.Get<activeartefact>("artefact1"), 0.2f);
         Start(game, Game.Get<activeartefact>("artefact1"), 0.2f);
         Assert.False(loom.loomactive);
-        Assert.Same(loom.todisable, RoomObjects("hall").objectScripts[3]);
+        Assert.Same(loom.todisable, Game.RoomObjects("hall").objectScripts[3]);
         Start(game, Game.Get<activeartefact>("artefact3"), 1);
         Assert.True(loom.loomactive);
-        Assert.Same(loom.toactivate, RoomObjects("hall").objectScripts[3]);
+        Assert.Same(loom.toactivate, Game.RoomObjects("hall").objectScripts[3]);
         Assert.Equal("eye lights 3", Game.Texture("loomeye"));
     }
 
     [Fact]
     public void StoppedAndDestroyedLoopsEnd() {
         Game game = new Game("theOneScene");
-        RoomObjects("river").initScene();
+        Game.RoomObjects("river").initScene();
         game.Run("wait 1");
         controlLoopsAction control = Game.Get<controlLoopsAction>("fisher");
         passiveAgressiveLoopAction ripples = control.stopLoops[0];

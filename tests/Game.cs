@@ -58,4 +58,6 @@ public class Game {
     public static T Get<T>(string name) where T : Component {
         return GameObject.Find(name).GetComponent<T>();
     }
+
+    public static Objects RoomObjects(string room) { return Get<Objects>("/" + room + "/Layers/Objects " + room); }
 }

@@ -6,7 +6,7 @@ using Xunit;
 // The opening, walking, hover, using objects and changing rooms, and the rules they
 // rest on.
 public class GameLevelTests {
-    static Helper CaveHelper { get { return GameObject.Find("/cave/scene handler cave").GetComponent<Helper>(); } }
+    static Helper CaveHelper { get { return Game.Get<Helper>("/cave/scene handler cave"); } }
 
     [Fact]
     public void OpeningFadesInWakesSpeaksSwapsInTheMapsAndTheJournalLands() {
@@ -25,7 +25,7 @@ public class GameLevelTests {
         game.Run("wait 2");
         Assert.Equal("cave walkable", CaveHelper.walkable.name);
         Assert.Equal("cave pathing", CaveHelper.GetComponent<Pathing>().walkable.name);
-        Assert.Equal("cave objects", GameObject.Find("/cave/Layers/Objects cave").GetComponent<Objects>().interactBitmap.name);
+        Assert.Equal("cave objects", Game.RoomObjects("cave").interactBitmap.name);
         Assert.Contains("sound: thud", game.Run("wait 4"));
         Assert.Equal("journal on the ground", Game.Texture("journal"));
         game.Run("wait 2.5");
@@ -154,7 +154,7 @@ public class GameLevelTests {
         Assert.Equal("Journal", Game.Get<TextMesh>("TargetText").text);
         Assert.True(GameObject.Find("guijournal").active);
         Assert.Equal(0f, Game.Get<Renderer>("journal").material.color.a);
-        Assert.Equal(0, GameObject.Find("/cave/Layers/Objects cave").GetComponent<Objects>().maxGreyScale);
+        Assert.Equal(0, Game.RoomObjects("cave").maxGreyScale);
     }
 
     [Fact]
@@ -163,11 +163,11 @@ public class GameLevelTests {
         Inputhandler input = Game.Get<Inputhandler>("Camera");
         Assert.Equal("forest", input.currentScene.name);
         Assert.Equal(0f, Game.Position("forest").z);
-        Assert.Equal(-5000f, GameObject.Find("cave").transform.position.z);
+        Assert.Equal(-5000f, Game.Position("cave").z);
         Assert.Equal("forest music", input.Source2.clip.name);
         Assert.Null(input.Source1.clip);
         Assert.Null(GameObject.Find("blackscreen"));
-        Helper forest = GameObject.Find("/forest/scene handler forest").GetComponent<Helper>();
+        Helper forest = Game.Get<Helper>("/forest/scene handler forest");
         Assert.Same(forest, Game.Get<CursorScript>("Cursor").helper);
         Assert.Same(forest, Game.Get<PlayerScript>("Player").helper);
         Assert.Same(forest.objects, input.objects);
@@ -184,8 +184,8 @@ public class GameLevelTests {
     [Fact]
     public void FirstEntryHooksRunOnceAndEachEntryHooksAlways() {
         Game game = new Game("theOneScene");
-        Objects river = GameObject.Find("/river/Layers/Objects river").GetComponent<Objects>();
-        Objects forest = GameObject.Find("/forest/Layers/Objects forest").GetComponent<Objects>();
+        Objects river = Game.RoomObjects("river");
+        Objects forest = Game.RoomObjects("forest");
         Transform player = GameObject.Find("Player").transform;
         float x = Game.Position("eskimo").x;
         river.initScene();

@@ -80,8 +80,8 @@ public class PauseEndingTests {
         Assert.Null(music.Source1.clip);
         game = Game.InForest();
         game.Run("click 1260 180", "wait 14", "click 1260 180", "wait 14", "click 1100 393", "wait 7");
-        Assert.Equal("no objects", GameObject.Find("/hall/Layers/Objects hall").GetComponent<Objects>().interactBitmap.name);
-        Assert.Equal("hall destroyed", GameObject.Find("/hall/Layers/Background").renderer.material.mainTexture.name);
+        Assert.Equal("no objects", Game.RoomObjects("hall").interactBitmap.name);
+        Assert.Equal("hall destroyed", Game.Texture("/hall/Layers/Background"));
         Assert.Equal("olav at the end", Game.Texture("Player"));
         Assert.Equal(115f, Game.Position("Player").x, 1);
         Assert.Null(GameObject.Find("loomeye"));

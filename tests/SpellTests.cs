@@ -110,7 +110,7 @@ public class SpellTests {
         Game game = Game.InForest();
         Game.Get<Journal>("bigJournal").guijournal.SetActive(true);
         game.Run("click 1260 180", "wait 14", "click 1260 180", "wait 14", "click 300 346", "wait 6");
-        Helper hall = GameObject.Find("/hall/scene handler hall").GetComponent<Helper>();
+        Helper hall = Game.Get<Helper>("/hall/scene handler hall");
         Assert.True(GameObject.Find("blackscreen").active);
         Assert.Equal("asleep", hall.walkable.name);
         Assert.Equal("sleep wake", Page(1));
